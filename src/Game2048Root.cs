@@ -69,25 +69,25 @@ public class Game2048Root : MonoBehaviour
     }
 
     /// <summary>
-    /// A new tile is always added after any swipe, even one that moved nothing, because the result
-    /// of the move method is not checked.
+    /// A new tile is added only after a swipe that changed the board, as each move method reports.
     /// </summary>
     public void DealwithInput(InputDirection dir)
     {
         this.TipMove();
+        int changed = 0;
         switch (dir)
 		{
             case InputDirection.UpInput:
-                this.upmove();
+                changed = this.upmove();
                 break;
             case InputDirection.DownInput:
-                this.downmove();
+                changed = this.downmove();
                 break;
             case InputDirection.RightInput:
-                this.rightmove();
+                changed = this.rightmove();
                 break;
             case InputDirection.LeftInput:
-                this.leftmove();
+                changed = this.leftmove();
                 break;
             default:
                 break;
@@ -95,7 +95,10 @@ public class Game2048Root : MonoBehaviour
        
         // Spawning happens before the win and loss checks, so a loss is judged on the board that
         // includes the new tile.
-        this.addrandomnewnumber();
+        if (changed == 1)
+        {
+            this.addrandomnewnumber();
+        }
         this.gs.Update2048Panel();
         // Win is checked before loss; whichever runs first clears isGaming, so the other handler
         // returns early and only one result reaches the view controller.

@@ -112,10 +112,9 @@ public class MakeOven : MonoBehaviour
         }
     }
     /// <summary>
-    /// Unity only calls the message named OnDestroy, so this method is not called by the engine
-    /// under this spelling.
+    /// Stops the looping bake sound when the oven goes.
     /// </summary>
-    void OnDestory()
+    void OnDestroy()
     {
         SoundService.Instance.StopAllSingelSound();
     }

@@ -100,10 +100,9 @@ public class MakeTip : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity only calls the message named OnDestroy, so mInst is not cleared by the engine through
-    /// this method.
+    /// Clears mInst, so the next Instance makes a new tip.
     /// </summary>
-    void OnDestory()
+    void OnDestroy()
     {
         mInst = null;
     }

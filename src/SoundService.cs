@@ -169,7 +169,7 @@ public class SoundService : MonoBehaviour {
         bgAS.Stop();
     }
 
-    public void PlaySoundSimple(string name) {
+    public void PlaySoundSimple(string name, bool loop = false) {
         if (!mIsAudioOn) {
             return;
         }

@@ -1,0 +1,9 @@
+namespace Assets.Plugins.Common
+{
+    /// <summary>
+    /// The log module that Boot starts first and ends last.
+    /// </summary>
+    public class Log : Singleton<Log>
+    {
+    }
+}
