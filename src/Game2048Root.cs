@@ -57,6 +57,9 @@ public class Game2048Root : MonoBehaviour
     public void BeginNewGame()
     {
         this.CreateNewGameData();
+        this.mCurGameScore = 0;
+        GameDataService.GetInstance().g2048Data.curScore = this.mCurGameScore;
+        this.curScoreLabel.text = this.mCurGameScore.ToString();
         //显示下
         this.isGaming = true;
         //刷新下视图

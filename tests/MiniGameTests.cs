@@ -113,11 +113,14 @@ public class MiniGameTests : GameTest
         Frames(1);
         Assert.True(root.isGaming);
         Assert.Equal(2, Tiles(root));
+        Assert.Equal("0", root.curScoreLabel.text);
 
         SetBoard(root, 2, 4, 2, 4, 4, 2, 4, 2, 2, 4, 2, 4, 4, 2, 4, 2);
         Swipe(0, 50);
         Assert.False(root.isGaming);
         Assert.Equal("GAME OVER", MsgBox().titleLabel.text);
+        Assert.Equal("Score: 0", MsgBox().messageLabel.text);
+        Assert.Equal(2048, GameDataService.GetInstance().g2048Data.BestScore);
     }
 
     [Fact]
