@@ -5,7 +5,7 @@ public class DressWidget : MonoBehaviour
 	protected Transform mTrans;
 	public UISprite showUIS;
 	/// <summary>
-	/// int.MinValue means no touch owns the drag; the first drag claims it.
+	/// int.MinValue means no touch owns the drag; the first drag claims it until it ends.
 	/// </summary>
 	protected int mTouchID = int.MinValue;
 	void Start()
@@ -17,6 +17,11 @@ public class DressWidget : MonoBehaviour
 		if (!enabled || mTouchID != int.MinValue)
 			return;
 		mTouchID = UICamera.currentTouchID;
+	}
+	void OnDragEnd()
+	{
+		if (mTouchID == UICamera.currentTouchID)
+			mTouchID = int.MinValue;
 	}
 	void OnDrag(Vector2 delta)
 	{

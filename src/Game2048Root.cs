@@ -60,6 +60,8 @@ public class Game2048Root : MonoBehaviour
         this.mCurGameScore = 0;
         GameDataService.GetInstance().g2048Data.curScore = this.mCurGameScore;
         this.curScoreLabel.text = this.mCurGameScore.ToString();
+        this.mCurMax = 2;
+        this.curMaxSprite.spriteName = "2";
         //显示下
         this.isGaming = true;
         //刷新下视图
@@ -131,7 +133,7 @@ public class Game2048Root : MonoBehaviour
     public void TipMax()
     {
         // Only raises the shown maximum and never lowers it, so the sprite keeps the highest tile
-        // seen since Start.
+        // seen since the game began.
         int tmpMax=this.mGameArraymax();
         if (tmpMax > this.mCurMax)
         {

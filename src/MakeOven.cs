@@ -99,11 +99,14 @@ public class MakeOven : MonoBehaviour
             onWorking.Invoke(percent);
         }
         // Passing maxOvenTime stops the bake and fires onTimeBad exactly once, because mIsWorking
-        // becomes false. The switch stays clickable, so the player can restart baking.
+        // becomes false. The switch stays clickable and shows stopped, so the player can restart
+        // baking from the start.
         if (mIsOvenedTime > maxOvenTime)
         {
             //over times
             mIsWorking = false;
+            mIsOvenedTime = 0;
+            switchUIS.spriteName = "btn_on";
             SoundService.Instance.StopAllSingelSound();
             if (onTimeBad != null)
             {

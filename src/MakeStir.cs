@@ -8,7 +8,7 @@ public class MakeStir : MonoBehaviour {
 	
 	protected Transform mTrans;
 	/// <summary>
-	/// int.MinValue means no touch has claimed the drag yet.
+	/// int.MinValue means no touch has claimed the drag, or the claiming drag has ended.
 	/// </summary>
 	protected int mTouchID = int.MinValue;
 
@@ -25,6 +25,12 @@ public class MakeStir : MonoBehaviour {
 		
 		// Remember the touch
 		mTouchID = UICamera.currentTouchID;
+	}
+
+	void OnDragEnd()
+	{
+		if (mTouchID == UICamera.currentTouchID)
+			mTouchID = int.MinValue;
 	}
 
 	void OnDrag (Vector2 delta)

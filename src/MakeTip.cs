@@ -93,7 +93,9 @@ public class MakeTip : MonoBehaviour
         blockTouchGO.SetActive(false);
 
         handGO.SetActive(false);
-        inspaireGO.SetActive(false);
+        // A hint shown in the frame the tip was made, before this Start, stays up.
+        if (!isinspaireing)
+            inspaireGO.SetActive(false);
 
         UIEventListener.Get(blockTouchGO).onClick += OnBlockTouchGoTouched;
 

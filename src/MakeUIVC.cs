@@ -72,11 +72,12 @@ public class MakeUIVC : UIViewController
     public void HiddenNextBtn()
     {
         nextBtn.SetActive(false);
-        // Tweens are rewound while hidden so the next ShowNextBtn plays them from the start.
-        nextBtn.GetComponentInChildren<TweenAlpha>().ResetToBeginning();
-        nextBtn.GetComponentInChildren<TweenScale>().ResetToBeginning();
-        nextBtn.GetComponentInChildren<TweenScale>().enabled = false;
-        nextBtn.GetComponentInChildren<TweenAlpha>().enabled = false;
+        // Tweens are rewound while hidden, so the search takes inactive children too, and the next
+        // ShowNextBtn plays them from the start.
+        nextBtn.GetComponentInChildren<TweenAlpha>(true).ResetToBeginning();
+        nextBtn.GetComponentInChildren<TweenScale>(true).ResetToBeginning();
+        nextBtn.GetComponentInChildren<TweenScale>(true).enabled = false;
+        nextBtn.GetComponentInChildren<TweenAlpha>(true).enabled = false;
     }
 
     //显示烤箱进度条

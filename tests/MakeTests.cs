@@ -56,6 +56,7 @@ public class MakeTests : GameTest
         stir.mixTarget = op.bowlGO;
         Fill(stir);
         op.toolstirGO.AddComponent<TweenPosition>().enabled = false;
+        op.toolstirGO.AddComponent<UISprite>();
         string[] items = { "butter0", "egg0", "flour0", "mainmat0", "milk0", "suger0" };
         foreach (string item in items)
             Child(step, item).AddComponent<UIDragDropItem>();
@@ -91,6 +92,12 @@ public class MakeTests : GameTest
         Frames(11);
         Assert.Equal("Make/CupCakes/1/batter3", live.batterUIS.sprite2D.name);
         Assert.True(NextBtn.activeSelf);
+
+        Vector3 stirAt = live.toolstirGO.transform.localPosition;
+        UICamera.currentTouchID = 1;
+        Touch(live.toolstirGO, "OnDragStart");
+        EndThenDragWithAnotherTouch(live.toolstirGO);
+        Assert.Equal(stirAt + new Vector3(10, 5, 0), live.toolstirGO.transform.localPosition);
     }
 
     [Fact]
@@ -250,10 +257,10 @@ public class MakeTests : GameTest
     {
         StartMake(Host.Prefab("Prefabs/Make/Empty"));
         MakeTip tip = MakeTip.Instance;
-        Frames(1);
         tip.ShowTipWithTipID("guide1");
         tip.ShowInspaireWithIID("hint13");
         Frames(6);
+        Assert.True(tip.inspaireGO.activeSelf);
         Assert.Equal(Vector3.zero, tip.tipGO.transform.localPosition);
         Assert.Equal(Vector3.zero, tip.inspaireGO.transform.localPosition);
         Frames(6);
@@ -261,6 +268,16 @@ public class MakeTests : GameTest
         Frames(11);
         Assert.Equal(new Vector3(0, 500, 0), tip.tipGO.transform.localPosition);
         Assert.Equal(new Vector3(0, 500, 0), tip.inspaireGO.transform.localPosition);
+    }
+
+    /// <summary>Touch 1 ends its drag; then touch 2 drags by (10, 5).</summary>
+    private static void EndThenDragWithAnotherTouch(GameObject go)
+    {
+        UICamera.currentTouchID = 1;
+        Touch(go, "OnDragEnd");
+        UICamera.currentTouchID = 2;
+        Touch(go, "OnDragStart");
+        Touch(go, "OnDrag", new Vector2(10, 5));
     }
 
     [Fact]
@@ -276,6 +293,8 @@ public class MakeTests : GameTest
         UICamera.currentTouchID = 2;
         Touch(widget.gameObject, "OnDrag", new Vector2(10, 5));
         Assert.Equal(new Vector3(20, 10, 0), widget.transform.localPosition);
+        EndThenDragWithAnotherTouch(widget.gameObject);
+        Assert.Equal(new Vector3(40, 20, 0), widget.transform.localPosition);
 
         Touch(widget.gameObject, "OnClick");
         Frames(1);

@@ -92,12 +92,14 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Searches this object and its children, active or not.</summary>
-        public T GetComponentInChildren<T>()
+        /// <summary>As in Unity, searches this object and its children, skipping inactive objects
+        /// unless includeInactive.</summary>
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
+            if (!includeInactive && !activeInHierarchy) return default(T);
             T found = GetComponent<T>();
             for (int i = 0; found == null && i < transform.childCount; i++)
-                found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
+                found = transform.GetChild(i).gameObject.GetComponentInChildren<T>(includeInactive);
             return found;
         }
 
