@@ -48,7 +48,7 @@ public class MakeStir : MonoBehaviour {
 		mTrans.localPosition += delta;
 		UISprite sprite = gameObject.GetComponent< UISprite >();
 		
-		UISprite mixSpirte = mixTarget.GetComponent( typeof( UISprite ) ) as UISprite;
+		UISprite mixSpirte = mixTarget.GetComponent< UISprite >();
 		
 		Bounds b = sprite.CalculateBounds( transform.parent );
 		

@@ -95,8 +95,7 @@ public class MakeUIVC : UIViewController
     public void UpdateOvenProgress(float percent)
     {
         // Maps percent 0–1 to a local y of 0–560, clamped; e.g. 0.5 gives 280, 1.2 gives 560.
-        int offInt = Mathf.FloorToInt(560 * percent);
-        int off = offInt;
+        int off = Mathf.FloorToInt(560 * percent);
         off = Mathf.Clamp(off,0,560);
         ovenIndicatorGO.transform.localPosition = new Vector3(0, off, 0);
         // At or below 0.45 the sprite keeps its current name; above it, dot1 with the hand tip;

@@ -85,13 +85,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in mComponents)
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         /// <summary>As in Unity, searches this object and its children, skipping inactive objects
         /// unless includeInactive.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
