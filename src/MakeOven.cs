@@ -8,12 +8,12 @@ using Assets.Plugins.Common;
 /// </summary>
 public class MakeOven : MonoBehaviour
 {
-    /// <summary>
-    /// Reports progress as time spent baking divided by maxOvenTime, so 5s of a 10s bake is 0.5.
-    /// </summary>
     public delegate void MakeOvenEnteredPan();
     public delegate void MakeOvenSwitch(bool isopen, float percent);
     public delegate void MakeOvenTimeBad();
+    /// <summary>
+    /// Reports progress as time spent baking divided by maxOvenTime, so 5s of a 10s bake is 0.5.
+    /// </summary>
     public delegate void MakeOvenWorkingDelegate(float percent);
 
     public UISprite doorUIS;
